@@ -98,6 +98,7 @@ namespace SysaVik
                     cfg.ElveRel_Debug = true;
                 }
 
+                file_in = GetActionParam(args);
                 logFile = new LogHelper(Path.ChangeExtension(Path.Combine(cfg.ElveRel_Path_Out, file_in), "log"));
 
                 if (cfg.ElveRel_Debug)
@@ -105,7 +106,6 @@ namespace SysaVik
                     sw_duration.Start();
                 }
 
-                file_in = GetActionParam(args);
                 if (IsCUIT(file_in, out long cuit))
                 {
                     try
@@ -400,6 +400,16 @@ namespace SysaVik
 
         public static void TestElveRel()
         {
+            FacturaClient wSSysaVik = new FacturaClient(CreateBasicHttpBinding(), CreateEndPoint(cfg.ElveRel_URL));
+            try
+            {
+                wSSysaVik.ServerAFIPOnline();
+                Mensaje("Test ElveRel Online OK");
+            }
+            catch (CommunicationException)
+            {
+                Mensaje("Test ElveRel Online Offline");
+            }
         }
 
         public static void TestElveRelAFIP()
