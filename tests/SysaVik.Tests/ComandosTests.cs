@@ -50,6 +50,36 @@ namespace SysaVik.Tests
         }
 
         [Fact]
+        public void TestMxnSinServicioAvisaOffline()
+        {
+            using (Instalacion inst = new Instalacion())
+            {
+                Assert.Contains("Test ElveRel Online Offline", inst.Ejecutar("-testmxn"));
+            }
+        }
+
+        [Fact]
+        public void ComprobanteSinServicioRespuestaVacia()
+        {
+            using (Instalacion inst = new Instalacion())
+            {
+                File.WriteAllText(inst.Ruta("entrada/f1.xml"), "<Comprobante />");
+                Assert.Contains("Reintentando conexion", inst.Ejecutar("f1.xml"));
+                Assert.Equal("-->Respuesta Vacia<--", File.ReadAllText(inst.Ruta("salida/f1.fe")));
+            }
+        }
+
+        [Fact]
+        public void ArchivoDeEntradaInexistente()
+        {
+            using (Instalacion inst = new Instalacion())
+            {
+                Assert.Contains("-->Archivo de entrada no existe", inst.Ejecutar("f9.xml"));
+                Assert.False(File.Exists(inst.Ruta("salida/f9.tmp")));
+            }
+        }
+
+        [Fact]
         public void ZipHelperDevuelveLoComprimido()
         {
             byte[] datos = Encoding.UTF8.GetBytes(new string('x', 5000) + "<comprobante>ñ</comprobante>");

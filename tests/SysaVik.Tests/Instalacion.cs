@@ -11,8 +11,9 @@ namespace SysaVik.Tests
     {
         public string Carpeta { get; } = Path.Combine(Path.GetTempPath(), "elverel-" + Guid.NewGuid().ToString("N"));
 
-        public Instalacion(string url = "http://localhost:9/Factura.svc", bool remove = false, bool conConfig = true)
+        public Instalacion(string url = null, bool remove = false, bool conConfig = true)
         {
+            url = url ?? Servidor.UrlLibre();
             Directory.CreateDirectory(Path.Combine(Carpeta, "entrada"));
             foreach (string archivo in new[] { "elverel.exe", "ZALTADEXConfig.dll" })
             {
