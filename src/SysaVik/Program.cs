@@ -10,6 +10,7 @@ namespace SysaVik
     using System.IO;
     using System.Linq;
     using System.Reflection;
+    using System.Security;
     using System.ServiceModel;
     using System.Text;
     using System.Xml.Serialization;
@@ -100,6 +101,7 @@ namespace SysaVik
 
                 file_in = GetActionParam(args);
                 logFile = new LogHelper(Path.ChangeExtension(Path.Combine(cfg.ElveRel_Path_Out, file_in), "log"));
+                file_error_fe = Path.ChangeExtension(Path.Combine(cfg.ElveRel_Path_Out, file_in), "fe");
 
                 if (cfg.ElveRel_Debug)
                 {
@@ -166,14 +168,13 @@ namespace SysaVik
                     }
                     catch (Exception ex)
                     {
-                        File.WriteAllText(file_error_fe, String.Format(xml_error_template, ex.ToString()));
+                        File.WriteAllText(file_error_fe, String.Format(xml_error_template, SecurityElement.Escape(ex.ToString())));
                     }
                 }
                 else
                 {
                     file_path = Path.Combine(cfg.ElveRel_Path, file_in);
                     file_path_tmp = Path.ChangeExtension(Path.Combine(cfg.ElveRel_Path_Out, file_in), "tmp");
-                    file_error_fe = Path.ChangeExtension(Path.Combine(cfg.ElveRel_Path_Out, file_in), "fe");
                     File.WriteAllText(file_path_tmp, $"<<---PROCESANDO--->>");
 
                     if (cfg.ElveRel_Debug)
@@ -378,7 +379,14 @@ namespace SysaVik
             }
             catch (Exception ex)
             {
-                File.WriteAllText(file_error_fe, String.Format(xml_error_template, ex.ToString()));
+                if (String.IsNullOrEmpty(file_error_fe))
+                {
+                    Mensaje(ex.Message);
+                }
+                else
+                {
+                    File.WriteAllText(file_error_fe, String.Format(xml_error_template, SecurityElement.Escape(ex.ToString())));
+                }
             }
             finally
             {
@@ -415,13 +423,20 @@ namespace SysaVik
         public static void TestElveRelAFIP()
         {
             FacturaClient wSSysaVik = new FacturaClient(CreateBasicHttpBinding(), CreateEndPoint(cfg.ElveRel_URL));
-            if (wSSysaVik.ServerAFIPOnline())
+            try
             {
-                Mensaje("Test AFIP Online OK");
+                if (wSSysaVik.ServerAFIPOnline())
+                {
+                    Mensaje("Test AFIP Online OK");
+                }
+                else
+                {
+                    Mensaje("Test AFIP Online Offline");
+                }
             }
-            else
+            catch (CommunicationException)
             {
-                Mensaje("Test AFIP Online Offline");
+                Mensaje("Test ElveRel Online Offline");
             }
         }
 

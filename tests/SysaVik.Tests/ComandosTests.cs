@@ -50,11 +50,12 @@ namespace SysaVik.Tests
         }
 
         [Fact]
-        public void TestMxnSinServicioAvisaOffline()
+        public void TestsSinServicioAvisanOffline()
         {
             using (Instalacion inst = new Instalacion())
             {
                 Assert.Contains("Test ElveRel Online Offline", inst.Ejecutar("-testmxn"));
+                Assert.Contains("Test ElveRel Online Offline", inst.Ejecutar("-testafip"));
             }
         }
 
@@ -66,6 +67,18 @@ namespace SysaVik.Tests
                 File.WriteAllText(inst.Ruta("entrada/f1.xml"), "<Comprobante />");
                 Assert.Contains("Reintentando conexion", inst.Ejecutar("f1.xml"));
                 Assert.Equal("-->Respuesta Vacia<--", File.ReadAllText(inst.Ruta("salida/f1.fe")));
+            }
+        }
+
+        [Fact]
+        public void SalidaQueNoEsCarpetaSeInforma()
+        {
+            using (Instalacion inst = new Instalacion())
+            {
+                File.WriteAllText(inst.Ruta("salida"), "");
+                string salida = inst.Ejecutar("f1.xml");
+                Assert.Contains("salida", salida);
+                Assert.DoesNotContain("Unhandled", salida);
             }
         }
 

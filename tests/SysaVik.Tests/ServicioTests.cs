@@ -58,6 +58,18 @@ namespace SysaVik.Tests
         }
 
         [Fact]
+        public void CuitQueNoSePuedeEscribirDejaError()
+        {
+            using (Instalacion inst = new Instalacion(servidor.Url))
+            {
+                Directory.CreateDirectory(inst.Ruta("salida/20123456786.con"));
+                inst.Ejecutar("20123456786");
+                XElement fe = XDocument.Load(inst.Ruta("salida/20123456786.fe")).Root;
+                Assert.Equal("R", (string)fe.Element("resultado"));
+            }
+        }
+
+        [Fact]
         public void TestConCuitEscribeLog()
         {
             using (Instalacion inst = new Instalacion(servidor.Url))
