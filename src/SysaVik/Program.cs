@@ -112,7 +112,7 @@ namespace SysaVik
                 {
                     try
                     {
-                        FacturaClient wSSysaVik = new FacturaClient(CreateBasicHttpBinding(), CreateEndPoint(cfg.ElveRel_URL));
+                        FacturaClient servicio = new FacturaClient(CreateBasicHttpBinding(), CreateEndPoint(cfg.ElveRel_URL));
 
                         if (cfg.ElveRel_Debug)
                         {
@@ -124,7 +124,7 @@ namespace SysaVik
                         {
                             try
                             {
-                                PersonaAFIP wSSysaVikResp = wSSysaVik.DatosPersona(cfg.ElveRel_User, cfg.ElveRel_Pass, cuit);
+                                PersonaAFIP persona = servicio.DatosPersona(cfg.ElveRel_User, cfg.ElveRel_Pass, cuit);
 
                                 if (cfg.ElveRel_Debug)
                                 {
@@ -138,7 +138,7 @@ namespace SysaVik
                                     logFile.AppendText($"Escribiendo archivo de Respuesta -> {file_path_out_con}");
                                 }
 
-                                SerializeToXmlFile(wSSysaVikResp, file_path_out_con);
+                                SerializeToXmlFile(persona, file_path_out_con);
 
                                 if (cfg.ElveRel_Debug)
                                 {
@@ -196,7 +196,7 @@ namespace SysaVik
 
                     if (Path.GetExtension(file_in) == FACTEXT)
                     {
-                        WSElveRel.Adjunto comprobante = new WSElveRel.Adjunto();
+                        Adjunto comprobante = new Adjunto();
                         comprobante.adjunto_nombre = file_in;
 
                         if (cfg.ElveRel_Debug)
@@ -245,7 +245,7 @@ namespace SysaVik
                             logFile.AppendText($"Zipeado archivo de Entrada -> {sw.ElapsedMilliseconds.ToString()} ms");
                         }
 
-                        FacturaClient comanda = new FacturaClient(CreateBasicHttpBinding(), CreateEndPoint(cfg.ElveRel_URL));
+                        FacturaClient servicio = new FacturaClient(CreateBasicHttpBinding(), CreateEndPoint(cfg.ElveRel_URL));
 
                         if (cfg.ElveRel_Debug)
                         {
@@ -257,12 +257,12 @@ namespace SysaVik
                             logFile.AppendText($"Enviando mensaje a {cfg.ElveRel_URL}");
                         }
 
-                        List<Adjunto> wSSysaVikResp = null;
+                        List<Adjunto> respuesta = null;
                         while (retries_count++ < max_retries)
                         {
                             try
                             {
-                                wSSysaVikResp = comanda.FacturarComprobante(cfg.ElveRel_User, cfg.ElveRel_Pass, GetVersionInfo(), comprobante);
+                                respuesta = servicio.FacturarComprobante(cfg.ElveRel_User, cfg.ElveRel_Pass, GetVersionInfo(), comprobante);
                                 break;
                             }
                             catch (EndpointNotFoundException ex_endPointNotFound) 
@@ -292,9 +292,9 @@ namespace SysaVik
                             logFile.AppendText($"Recibida respuesta -> {sw.ElapsedMilliseconds.ToString()} ms");
                         }
 
-                        if (wSSysaVikResp != null && wSSysaVikResp.Any())
+                        if (respuesta != null && respuesta.Any())
                         {
-                            foreach (WSElveRel.Adjunto adjunto in wSSysaVikResp)
+                            foreach (Adjunto adjunto in respuesta)
                             {
                                 if (cfg.ElveRel_Debug)
                                 {
@@ -408,10 +408,10 @@ namespace SysaVik
 
         public static void TestElveRel()
         {
-            FacturaClient wSSysaVik = new FacturaClient(CreateBasicHttpBinding(), CreateEndPoint(cfg.ElveRel_URL));
+            FacturaClient servicio = new FacturaClient(CreateBasicHttpBinding(), CreateEndPoint(cfg.ElveRel_URL));
             try
             {
-                wSSysaVik.ServerAFIPOnline();
+                servicio.ServerAFIPOnline();
                 Mensaje("Test ElveRel Online OK");
             }
             catch (CommunicationException)
@@ -422,10 +422,10 @@ namespace SysaVik
 
         public static void TestElveRelAFIP()
         {
-            FacturaClient wSSysaVik = new FacturaClient(CreateBasicHttpBinding(), CreateEndPoint(cfg.ElveRel_URL));
+            FacturaClient servicio = new FacturaClient(CreateBasicHttpBinding(), CreateEndPoint(cfg.ElveRel_URL));
             try
             {
-                if (wSSysaVik.ServerAFIPOnline())
+                if (servicio.ServerAFIPOnline())
                 {
                     Mensaje("Test AFIP Online OK");
                 }
