@@ -60,13 +60,13 @@ namespace SysaVik
             {
                 if (cfg == null)
                 {
-                    Mensaje($"No existe el archivo de configuracion, el facturador se cerrara");
+                    Mensaje("No existe el archivo de configuracion, el facturador se cerrara");
                     return;
                 }
 
                 if (!args.Any())
                 {
-                    Mensaje($"No se detectaron parametros. Ejecute elverel.exe -help para instrucciones");
+                    Mensaje("No se detectaron parametros. Ejecute elverel.exe -help para instrucciones");
                     return;
                 }
 
@@ -120,7 +120,7 @@ namespace SysaVik
                         }
 
 
-                        while ((retries_count++) < max_retries)
+                        while (retries_count++ < max_retries)
                         {
                             try
                             {
@@ -128,7 +128,7 @@ namespace SysaVik
 
                                 if (cfg.ElveRel_Debug)
                                 {
-                                    logFile.AppendText($"Recibida respuesta padron -> {sw_duration.ElapsedMilliseconds.ToString()} ms");
+                                    logFile.AppendText($"Recibida respuesta padron -> {sw_duration.ElapsedMilliseconds} ms");
                                 }
 
                                 string file_path_out_con = Path.ChangeExtension(Path.Combine(cfg.ElveRel_Path_Out, file_in), "con");
@@ -175,7 +175,7 @@ namespace SysaVik
                 {
                     file_path = Path.Combine(cfg.ElveRel_Path, file_in);
                     file_path_tmp = Path.ChangeExtension(Path.Combine(cfg.ElveRel_Path_Out, file_in), "tmp");
-                    File.WriteAllText(file_path_tmp, $"<<---PROCESANDO--->>");
+                    File.WriteAllText(file_path_tmp, "<<---PROCESANDO--->>");
 
                     if (cfg.ElveRel_Debug)
                     {
@@ -205,7 +205,7 @@ namespace SysaVik
                         }
                         if (cfg.ElveRel_Debug)
                         {
-                            logFile.AppendText($"Leyendo archivo de Entrada");
+                            logFile.AppendText("Leyendo archivo de Entrada");
                         }
 
                         string file_content = File.ReadAllText(file_path);
@@ -217,7 +217,7 @@ namespace SysaVik
 
                         if (cfg.ElveRel_Debug)
                         {
-                            logFile.AppendText($"Leido archivo de Entrada -> {sw.ElapsedMilliseconds.ToString()} ms | {file_content.Length.ToString()} bytes ");
+                            logFile.AppendText($"Leido archivo de Entrada -> {sw.ElapsedMilliseconds} ms | {file_content.Length} bytes ");
                         }
                         if (cfg.ElveRel_Debug)
                         {
@@ -229,7 +229,7 @@ namespace SysaVik
                         }
                         if (cfg.ElveRel_Debug)
                         {
-                            logFile.AppendText($"Zipeando archivo de Entrada");
+                            logFile.AppendText("Zipeando archivo de Entrada");
                         }
 
                         comprobante.adjunto_contenido = Encoding.UTF8.GetBytes(file_content.RemoveInvalidXmlChars());
@@ -242,7 +242,7 @@ namespace SysaVik
 
                         if (cfg.ElveRel_Debug)
                         {
-                            logFile.AppendText($"Zipeado archivo de Entrada -> {sw.ElapsedMilliseconds.ToString()} ms");
+                            logFile.AppendText($"Zipeado archivo de Entrada -> {sw.ElapsedMilliseconds} ms");
                         }
 
                         FacturaClient servicio = new FacturaClient(CreateBasicHttpBinding(), CreateEndPoint(cfg.ElveRel_URL));
@@ -289,7 +289,7 @@ namespace SysaVik
                         }
                         if (cfg.ElveRel_Debug)
                         {
-                            logFile.AppendText($"Recibida respuesta -> {sw.ElapsedMilliseconds.ToString()} ms");
+                            logFile.AppendText($"Recibida respuesta -> {sw.ElapsedMilliseconds} ms");
                         }
 
                         if (respuesta != null && respuesta.Any())
@@ -320,7 +320,7 @@ namespace SysaVik
 
                                 if (cfg.ElveRel_Debug)
                                 {
-                                    logFile.AppendText($"Unzipeado archivo de Respuesta -> {sw.ElapsedMilliseconds.ToString()} ms | {byte_res.Length.ToString()} bytes");
+                                    logFile.AppendText($"Unzipeado archivo de Respuesta -> {sw.ElapsedMilliseconds} ms | {byte_res.Length} bytes");
                                 }
                                 if (cfg.ElveRel_Debug)
                                 {
@@ -349,7 +349,7 @@ namespace SysaVik
                                 }
                                 if (cfg.ElveRel_Debug)
                                 {
-                                    logFile.AppendText($"Escrito archivo de Respuesta -> {sw.ElapsedMilliseconds.ToString()} ms");
+                                    logFile.AppendText($"Escrito archivo de Respuesta -> {sw.ElapsedMilliseconds} ms");
                                 }
                             }
                         }
@@ -374,7 +374,7 @@ namespace SysaVik
                 sw_duration.Stop();
                 if (cfg.ElveRel_Debug)
                 {
-                    logFile.AppendText($"Duracion total proceso -> {sw_duration.ElapsedMilliseconds.ToString()} ms");                    
+                    logFile.AppendText($"Duracion total proceso -> {sw_duration.ElapsedMilliseconds} ms");                    
                 }             
             }
             catch (Exception ex)
