@@ -202,9 +202,6 @@ namespace SysaVik
                         if (cfg.ElveRel_Debug)
                         {
                             sw.Start();
-                        }
-                        if (cfg.ElveRel_Debug)
-                        {
                             logFile.AppendText("Leyendo archivo de Entrada");
                         }
 
@@ -213,22 +210,9 @@ namespace SysaVik
                         if (cfg.ElveRel_Debug)
                         {
                             sw.Stop();
-                        }
-
-                        if (cfg.ElveRel_Debug)
-                        {
                             logFile.AppendText($"Leido archivo de Entrada -> {sw.ElapsedMilliseconds} ms | {file_content.Length} bytes ");
-                        }
-                        if (cfg.ElveRel_Debug)
-                        {
                             sw.Reset();
-                        }
-                        if (cfg.ElveRel_Debug)
-                        {
                             sw.Start();
-                        }
-                        if (cfg.ElveRel_Debug)
-                        {
                             logFile.AppendText("Zipeando archivo de Entrada");
                         }
 
@@ -238,10 +222,6 @@ namespace SysaVik
                         if (cfg.ElveRel_Debug)
                         {
                             sw.Stop();
-                        }
-
-                        if (cfg.ElveRel_Debug)
-                        {
                             logFile.AppendText($"Zipeado archivo de Entrada -> {sw.ElapsedMilliseconds} ms");
                         }
 
@@ -251,9 +231,6 @@ namespace SysaVik
                         {
                             sw.Reset();
                             sw.Start();
-                        }
-                        if (cfg.ElveRel_Debug)
-                        {
                             logFile.AppendText($"Enviando mensaje a {cfg.ElveRel_URL}");
                         }
 
@@ -286,9 +263,6 @@ namespace SysaVik
                         if (cfg.ElveRel_Debug)
                         {
                             sw.Stop();
-                        }
-                        if (cfg.ElveRel_Debug)
-                        {
                             logFile.AppendText($"Recibida respuesta -> {sw.ElapsedMilliseconds} ms");
                         }
 
@@ -299,13 +273,7 @@ namespace SysaVik
                                 if (cfg.ElveRel_Debug)
                                 {
                                     sw.Reset();
-                                }
-                                if (cfg.ElveRel_Debug)
-                                {
                                     sw.Start();
-                                }
-                                if (cfg.ElveRel_Debug)
-                                {
                                     logFile.AppendText($"Unzipeando archivo de Respuesta -> {adjunto.adjunto_nombre}");
                                 }
 
@@ -316,22 +284,9 @@ namespace SysaVik
                                 if (cfg.ElveRel_Debug)
                                 {
                                     sw.Stop();
-                                }
-
-                                if (cfg.ElveRel_Debug)
-                                {
                                     logFile.AppendText($"Unzipeado archivo de Respuesta -> {sw.ElapsedMilliseconds} ms | {byte_res.Length} bytes");
-                                }
-                                if (cfg.ElveRel_Debug)
-                                {
                                     sw.Reset();
-                                }
-                                if (cfg.ElveRel_Debug)
-                                {
                                     sw.Start();
-                                }
-                                if (cfg.ElveRel_Debug)
-                                {
                                     logFile.AppendText($"Escribiendo archivo de Respuesta -> {file_path_out}");
                                 }
 
@@ -346,9 +301,6 @@ namespace SysaVik
                                 if (cfg.ElveRel_Debug)
                                 {
                                     sw.Stop();
-                                }
-                                if (cfg.ElveRel_Debug)
-                                {
                                     logFile.AppendText($"Escrito archivo de Respuesta -> {sw.ElapsedMilliseconds} ms");
                                 }
                             }
