@@ -33,7 +33,7 @@ namespace SysaVik.Helpers
                 msjLog += "||---------------------------------------------------------------------||\r\n";
                 msjLog += "||---------------------------------------------------------------------||\r\n";
 
-                // Si exite una excepcion mas interna esa excepcion tambien loguear, esto sirve por ejemplo para las excepciones de EF.
+                // Si existe una excepcion mas interna esa excepcion tambien loguear, esto sirve por ejemplo para las excepciones de EF.
                 ex = ex.InnerException;
                 cnt++;
             }

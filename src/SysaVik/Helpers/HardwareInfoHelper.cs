@@ -20,17 +20,17 @@ namespace SysaVik.Helpers
             _SearchKey = key;
             LoadKeyProperties();
         }
-        public HardwareInfoHelper(bool loadPropierties)
+        public HardwareInfoHelper(bool loadProperties)
         {
-            if (loadPropierties)
+            if (loadProperties)
             {
                 LoadKeyProperties();
             }
         }
-        public HardwareInfoHelper(string key, bool loadPropierties)
+        public HardwareInfoHelper(string key, bool loadProperties)
         {
             _SearchKey = key;
-            if (loadPropierties)
+            if (loadProperties)
             {
                 LoadKeyProperties();
             }
@@ -39,17 +39,16 @@ namespace SysaVik.Helpers
 
         private ManagementObjectSearcher GetSearcher(string key)
         {
-            ManagementObjectSearcher seacher = new ManagementObjectSearcher
+            return new ManagementObjectSearcher
             (
                  string.Format("select * from {0}", key)
             );
-            return seacher;
         }
 
         private void LoadKeyProperties(string key = "")
         {
-            ManagementObjectSearcher seacher = GetSearcher(_SearchKey);
-            foreach (ManagementObject queryObj in seacher.Get())
+            ManagementObjectSearcher searcher = GetSearcher(_SearchKey);
+            foreach (ManagementObject queryObj in searcher.Get())
             {
                 _ManagementObject = queryObj;
             }

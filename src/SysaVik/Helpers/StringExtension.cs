@@ -10,13 +10,12 @@ namespace SysaVik.Helpers
         {
             SHA1 sha1 = SHA1Managed.Create();
             ASCIIEncoding encoding = new ASCIIEncoding();
-            byte[] stream = null;
             StringBuilder sb = new StringBuilder();
 
-            stream = sha1.ComputeHash(encoding.GetBytes(str));
-            for (int i = 0; i < stream.Length; i++)
+            byte[] hash = sha1.ComputeHash(encoding.GetBytes(str));
+            for (int i = 0; i < hash.Length; i++)
             {
-                sb.AppendFormat("{0:x2}", stream[i]);
+                sb.AppendFormat("{0:x2}", hash[i]);
             }
 
             return sb.ToString();
